@@ -310,6 +310,17 @@ namespace DigitalPollingStation_RO_Frontend.Pages
             _rowCounter = 0;
         }
         /// <summary>
+        /// AddNewUser calls this with a valid new user, which gets the next free UserId so the
+        /// render keys stay distinct. The counter is zeroed as SelectPage does, or the next render
+        /// would count on from the last total.
+        /// </summary>
+        private void AddUser(PollingStationUser user)
+        {
+            user.UserId = Users.Max(u => u.UserId) + 1;
+            Users = Users.Append(user).ToList();
+            _rowCounter = 0;
+        }
+        /// <summary>
         /// The markup is built by hand. Each sequence number belongs to a fixed place in this
         /// method and must not change between renders, or the diff will treat elements as new.
         /// </summary>
@@ -344,9 +355,9 @@ namespace DigitalPollingStation_RO_Frontend.Pages
             builder.AddMarkupContent(17, "\r\n            ");
             builder.OpenElement(18, "div");
             builder.AddAttribute(19, "class", "col-auto");
-            // This component has no parameters here, so it renders the same regardless of the list
-            // state.
+            // A valid new user comes back through OnUserAdded, and AddUser puts it in the list.
             builder.OpenComponent<AddNewUser>(20);
+            builder.AddAttribute(40, "OnUserAdded", EventCallback.Factory.Create<PollingStationUser>(this, AddUser));
             builder.CloseComponent();
             builder.CloseElement();
             builder.CloseElement();
