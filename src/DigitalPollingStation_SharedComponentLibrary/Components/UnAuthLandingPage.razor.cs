@@ -4,7 +4,8 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace DigitalPollingStation_SharedComponentLibrary.Components
 {
     /// <summary>
-    /// What a visitor who has not signed in sees at the root of the site.
+    /// What a visitor who has not signed in sees at the root of the site. The sign-in form is not a
+    /// Blazor page, so its link is loaded in full rather than by enhanced navigation.
     /// </summary>
     public class UnAuthLandingPage : ComponentBase
     {
@@ -15,7 +16,7 @@ namespace DigitalPollingStation_SharedComponentLibrary.Components
             builder.AddMarkupContent(2, "<div class=\"col-md-6 text-center py-5\">"
                 + "<h1>Digital Polling Station</h1>\r\n        "
                 + "<p class=\"lead\">Welcome to the returning officer's portal. Sign in to manage elections, users and polling stations.</p>\r\n        "
-                + "<a class=\"btn btn-primary\" href=\"signin\">Sign in</a></div>");
+                + "<a class=\"btn btn-primary\" href=\"signin\" data-enhance-nav=\"false\">Sign in</a></div>");
             builder.CloseElement();
         }
     }
