@@ -28,7 +28,7 @@ namespace DigitalPollingStation_RO_Frontend.Pages
         /// This counts the users that have matched the search so far in the current render. It
         /// rises as the table body is built and is never stored per user. After the loop it holds
         /// the total match count, which is handed to PagingControl. It is set back to 0 only by the
-        /// SearchText setter and by SelectPage.
+        /// SearchText setter, by SelectPage and by AddUser.
         /// </summary>
         private int _rowCounter = 0;
         /// <summary>
