@@ -3,10 +3,7 @@ using DigitalPollingStation_SharedComponentLibrary.Components.Tiles;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using DigitalPollingStation_RO_Frontend.Models;
 using DigitalPollingStation_RO_Frontend.State;
-using System.ComponentModel.DataAnnotations;
-using DigitalPollingStation_RO_Frontend;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.Extensions.Localization;
 

@@ -1,4 +1,3 @@
-using DigitalPollingStation_RO_Frontend.Pages;
 using DigitalPollingStation_SharedComponentLibrary.Components;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
